@@ -143,15 +143,14 @@ namespace Convert_into_EUC
                 {
                     string strTemp = this.全角文字_textBox.Text.Substring(i, 1);
 
-                    // The encoding is looked up again for each char. The name is only a variable
-                    // name; it is EUC-JP that is used.
-                    Encoding encSjis = Encoding.GetEncoding("EUC-JP");
-                    byte[] bytes = encSjis.GetBytes(strTemp);
+                    // The encoding is looked up again for each char.
+                    Encoding encEuc = Encoding.GetEncoding("EUC-JP");
+                    byte[] bytes = encEuc.GetBytes(strTemp);
 
                     // EUC-JP gives one byte for ASCII, two for a JIS X 0208 character and three
                     // for the 0x8F-prefixed supplementary set. Only the two-byte form is accepted,
                     // so later steps can assume exactly two bytes per char.
-                    int iLength = encSjis.GetByteCount(strTemp);
+                    int iLength = encEuc.GetByteCount(strTemp);
                     if (iLength == 1)
                     {
                         MessageBox.Show("全角文字を入力してください。");
