@@ -161,9 +161,9 @@ namespace Convert_into_EUC
                     {
                         // Packs the two bytes big-endian into one int. For example, bytes A4 A2
                         // become 0xA4A2.
-                        iEucCode = System.Convert.ToInt32(bytes[0]);
+                        iEucCode = bytes[0];
                         iEucCode <<= 8;
-                        iEucCode |= System.Convert.ToInt32(bytes[1]) & 0xff;
+                        iEucCode |= bytes[1];
                     }
                     else
                     {
