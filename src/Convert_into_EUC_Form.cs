@@ -109,9 +109,7 @@ namespace Convert_into_EUC
                 //--------------------------/
                 // 再表示（変換後のコード）
                 //-------------------------/
-                string strRtn = this.UnicodeをEUCに変換(this.全角文字_textBox.Text);
-
-                this.EUCコード_textBox.Text = strRtn;
+                this.EUCコード_textBox.Text = this.UnicodeをEUCに変換(this.全角文字_textBox.Text);
             }
         }
 
@@ -201,13 +199,11 @@ namespace Convert_into_EUC
         {
             Encoding encEuc = Encoding.GetEncoding("EUC-JP");
             byte[] bytes;
-            string str = string.Empty;
             string strRtn = string.Empty;
             int i;
             for (i = 0; i < strSource.Length; i++)
             {
-                str = strSource.Substring(i, 1);
-                bytes = encEuc.GetBytes(str);
+                bytes = encEuc.GetBytes(strSource.Substring(i, 1));
                 // Relies on Check全角文字列 having passed, so every char encodes to exactly two bytes.
                 // Called without that check, a one-byte char would make bytes[1] throw. Each char
                 // adds four hex digits, for example "A4A2".
