@@ -102,7 +102,7 @@ namespace Convert_into_EUC
             int iRtn = this.Check全角文字列();
             if (iRtn != 0)
             {
-                /*----------------------------*/ /* 不正な文字入力時の何もしない */ //
+                // 不正な文字入力時は何もしない
             }
             else
             {
